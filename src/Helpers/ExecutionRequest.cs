@@ -1,0 +1,6 @@
+namespace TracingApp.Helpers
+{
+    public class ExecutionRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TracingApp.Models
+{
+    public class ActiveWindow
+    {
+    }
+}

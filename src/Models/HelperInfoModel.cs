@@ -1,0 +1,10 @@
+using TracingApp.Enums;
+
+namespace TracingApp.Models
+{
+    public class HelperInfoModel
+    {
+        public string Info { get; set; }
+        public HelperInfoType InfoType { get; set; }
+    }
+}
