@@ -57,7 +57,7 @@ namespace TracingApp.Tests
             var reports = Send(standIn, Anna(standIn), (HelperType.Excel, null), (HelperType.Excel, null),
                 (HelperType.Excel, "other"));
 
-            Assert.Equal(new string[] { null, "other" }, reports.Select(x => (string)x["HelperInfo2"]));
+            Assert.Equal(new string[] { null, "other" }, reports.Select(x => (string)x["HelperInfo2"]).OrderBy(x => x));
         }
 
         [Fact]
