@@ -7,18 +7,24 @@ using TracingApp.WebApi;
 namespace TracingApp.Infrastructure
 {
     /// <summary>
-    /// Run by the TaskQueue: waits for a report's post and logs its outcome with the time of the call.
+    /// Run by the TaskQueue: waits for a report's post, logs its outcome with the time of the call and
+    /// hands it to the success or failure action.
     /// </summary>
     public class SendToApiTask
     {
         private static readonly ILog Logger = LoggerFactory.GetLogger<SendToApiTask>();
         private readonly Task<WebApiResponse<string>> _task;
         private readonly DateTime _logData;
+        private readonly Action _onSuccessAction;
+        private readonly Action<string> _onFailureAction;
 
-        public SendToApiTask(Task<WebApiResponse<string>> task, DateTime logData)
+        public SendToApiTask(Task<WebApiResponse<string>> task, DateTime logData, Action onSuccessAction,
+            Action<string> onFailureAction)
         {
             _task = task;
             _logData = logData;
+            _onSuccessAction = onSuccessAction;
+            _onFailureAction = onFailureAction;
         }
 
         public void Run()
@@ -26,13 +32,20 @@ namespace TracingApp.Infrastructure
             try
             {
                 if (_task.GetAwaiter().GetResult().IsSuccess)
+                {
                     Logger.Info($"Working time sent (called at {_logData:O}).");
+                    _onSuccessAction();
+                }
                 else
+                {
                     Logger.Warn($"Working time refused by the server (called at {_logData:O}).");
+                    _onFailureAction?.Invoke("Working time refused by the server.");
+                }
             }
             catch (Exception ex)
             {
                 Logger.Error($"Working time not sent (called at {_logData:O}).", ex);
+                _onFailureAction?.Invoke(ex.Message);
             }
         }
     }

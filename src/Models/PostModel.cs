@@ -14,6 +14,7 @@ namespace TracingApp.Models
         public string HelperInfo1 { get; set; }
         public string HelperInfo2 { get; set; }
         public string HelperInfo3 { get; set; }
+        public string HelperInfo4 { get; set; }
         public HelperType HelperType { get; set; }
         public string ExternalId { get; set; }
         public string ExternalClientInfo { get; set; }
@@ -27,6 +28,7 @@ namespace TracingApp.Models
                 && HelperInfo1 == other.HelperInfo1
                 && HelperInfo2 == other.HelperInfo2
                 && HelperInfo3 == other.HelperInfo3
+                && HelperInfo4 == other.HelperInfo4
                 && HelperType == other.HelperType
                 && ExternalId == other.ExternalId
                 && ExternalClientInfo == other.ExternalClientInfo

@@ -54,6 +54,7 @@ namespace TracingApp.Services
                     HelperInfo1 = info1,
                     HelperInfo2 = info2,
                     HelperInfo3 = info3,
+                    HelperInfo4 = info4,
                     HelperType = helperType,
                     ExternalId = externalId,
                     ExternalClientInfo = GenerateExternalClientInfo()
@@ -152,14 +153,15 @@ namespace TracingApp.Services
 
                 var logData = DateTime.Now;
                 // The post is started here and handed to the queue; this method returns without
-                // waiting, and upload outcomes never reach errorMessage. onSuccessAction and
-                // onFailureAction are not used.
+                // waiting, and upload outcomes never reach errorMessage: the queue hands them to
+                // onSuccessAction, with the amount, or to onFailureAction.
                 var response = webApiClient
                     .PostAsync("helpers/", postModel);
 
                 // logData is the time of the call, captured before queuing, so it does not shift
                 // with queue delay.
-                var sendTimeHelperTask = new SendToApiTask(webApiClient.DisposeAfter(response), logData);
+                var sendTimeHelperTask = new SendToApiTask(webApiClient.DisposeAfter(response), logData,
+                    () => onSuccessAction?.Invoke((double)amount), onFailureAction);
                 _taskQueue.AddTask(sendTimeHelperTask);
 
             }
@@ -192,7 +194,7 @@ namespace TracingApp.Services
 
             try
             {
-                var client = new WebApiClient(apiUrl, login, password)
+                using var client = new WebApiClient(apiUrl, login, password)
                     {WebApiControllerUrl = "api/"};
                 var response = client.Get<UserInfoModel>("users/GetUserInfo");
                 
@@ -249,6 +251,7 @@ namespace TracingApp.Services
                 { WebApiControllerUrl = "api/" };
 
             var response = webApiClient.Get<string>("ToolsStatus/GetDesktopAppCurrentVersion");
+            webApiClient.Dispose();
 
             if (response.IsSuccess)
             {

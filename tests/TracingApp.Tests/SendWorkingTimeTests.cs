@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using TracingApp.Enums;
@@ -8,13 +9,18 @@ namespace TracingApp.Tests
 {
     public class SendWorkingTimeTests
     {
-        private static JObject[] Send(StandIn standIn, object settings, params (HelperType Type, string Info2)[] reports)
+        /// <summary>
+        /// What the success action (the amount) and the failure action (the message) were given.
+        /// </summary>
+        private readonly ConcurrentQueue<object> _outcomes = new ConcurrentQueue<object>();
+
+        private JObject[] Send(StandIn standIn, object settings, params (HelperType Type, string Info2)[] reports)
         {
             var service = standIn.Service(settings);
             foreach (var report in reports)
             {
                 service.SendWorkingTimeAsync(report.Type, new DateTime(2026, 12, 1), 1.5m, "plan.docx", report.Info2,
-                    null, null, "ext-1", null, null, out var errorMessage);
+                    null, "v2", "ext-1", amount => _outcomes.Enqueue(amount), _outcomes.Enqueue, out var errorMessage);
                 Assert.Null(errorMessage);
             }
             service.WaitForAllTasks();
@@ -32,6 +38,8 @@ namespace TracingApp.Tests
             Assert.Equal((int)HelperType.Word, (int)report["HelperType"]);
             Assert.Equal(1.5m, (decimal)report["Amount"]);
             Assert.Equal("ext-1", (string)report["ExternalId"]);
+            Assert.Equal("v2", (string)report["HelperInfo4"]);
+            Assert.Equal(new object[] { 1.5 }, _outcomes);
             Assert.Equal("DESKTOP:1.0.0.0", (string)report["ExternalClientInfo"]);
             var info = Assert.Single(report["HelperInformation"]);
             Assert.Equal("plan.docx", (string)info["Info"]);
@@ -48,6 +56,14 @@ namespace TracingApp.Tests
             Assert.Equal(new[] { (int)HelperInfoType.FileName, (int)HelperInfoType.FilePath },
                 report["HelperInformation"].Select(x => (int)x["InfoType"]));
             Assert.Equal("/docs/plan.pdf", (string)report["HelperInformation"][1]["Info"]);
+        }
+
+        [Fact]
+        public void RefusedReport_GoesToTheFailureAction()
+        {
+            using var standIn = new StandIn();
+            Assert.Empty(Send(standIn, new { standIn.ApiUrl, Login = "anna", Password = "wrong" }, (HelperType.Word, null)));
+            Assert.Equal(new object[] { "Working time refused by the server." }, _outcomes);
         }
 
         [Fact]
