@@ -14,15 +14,15 @@ namespace TracingApp.Infrastructure
     {
         private static readonly ILog Logger = LoggerFactory.GetLogger<SendToApiTask>();
         private readonly Task<WebApiResponse<string>> _task;
-        private readonly DateTime _logData;
+        private readonly DateTime _logDate;
         private readonly Action _onSuccessAction;
         private readonly Action<string> _onFailureAction;
 
-        public SendToApiTask(Task<WebApiResponse<string>> task, DateTime logData, Action onSuccessAction,
+        public SendToApiTask(Task<WebApiResponse<string>> task, DateTime logDate, Action onSuccessAction,
             Action<string> onFailureAction)
         {
             _task = task;
-            _logData = logData;
+            _logDate = logDate;
             _onSuccessAction = onSuccessAction;
             _onFailureAction = onFailureAction;
         }
@@ -33,18 +33,18 @@ namespace TracingApp.Infrastructure
             {
                 if (_task.GetAwaiter().GetResult().IsSuccess)
                 {
-                    Logger.Info($"Working time sent (called at {_logData:O}).");
+                    Logger.Info($"Working time sent (called at {_logDate:O}).");
                     _onSuccessAction();
                 }
                 else
                 {
-                    Logger.Warn($"Working time refused by the server (called at {_logData:O}).");
+                    Logger.Warn($"Working time refused by the server (called at {_logDate:O}).");
                     _onFailureAction?.Invoke("Working time refused by the server.");
                 }
             }
             catch (Exception ex)
             {
-                Logger.Error($"Working time not sent (called at {_logData:O}).", ex);
+                Logger.Error($"Working time not sent (called at {_logDate:O}).", ex);
                 _onFailureAction?.Invoke(ex.Message);
             }
         }

@@ -151,16 +151,16 @@ namespace TracingApp.Services
                     webApiClient = new WebApiClient(settings.ApiUrl, settings.WindowsUser)
                     {WebApiControllerUrl = "api/"};
 
-                var logData = DateTime.Now;
+                var logDate = DateTime.Now;
                 // The post is started here and handed to the queue; this method returns without
                 // waiting, and upload outcomes never reach errorMessage: the queue hands them to
                 // onSuccessAction, with the amount, or to onFailureAction.
                 var response = webApiClient
                     .PostAsync("helpers/", postModel);
 
-                // logData is the time of the call, captured before queuing, so it does not shift
+                // logDate is the time of the call, captured before queuing, so it does not shift
                 // with queue delay.
-                var sendTimeHelperTask = new SendToApiTask(webApiClient.DisposeAfter(response), logData,
+                var sendTimeHelperTask = new SendToApiTask(webApiClient.DisposeAfter(response), logDate,
                     () => onSuccessAction?.Invoke((double)amount), onFailureAction);
                 _taskQueue.AddTask(sendTimeHelperTask);
 
