@@ -130,7 +130,7 @@ namespace TracingApp.Services
                 // both pass the check.
                 _sendingHistory.Enqueue(postModel);
                 if (_sendingHistory.Count > 60)
-                    _sendingHistory.TryDequeue(out var result);
+                    _sendingHistory.TryDequeue(out _);
 
                 var settings = _userSettingsService.GetCurrentUserSettings();
 
