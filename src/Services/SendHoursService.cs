@@ -63,42 +63,42 @@ namespace TracingApp.Services
                 // rather than null.
                 postModel.HelperInformation = new HelperInfoModel[] {};
 
-                var helperInformationListSettings = new List<HelperInfoModel>();
+                var helperInformationList = new List<HelperInfoModel>();
                 switch (helperType)
                 {
                     case HelperType.Excel:
                     case HelperType.Word:
                     case HelperType.Comparer:
                     case HelperType.Custom:
-                        helperInformationListSettings.Add(new HelperInfoModel
+                        helperInformationList.Add(new HelperInfoModel
                         {
                             Info = info1,
                             InfoType = HelperInfoType.FileName
                         });
                         break;
                     case HelperType.MsTeams:
-                        helperInformationListSettings.Add(new HelperInfoModel
+                        helperInformationList.Add(new HelperInfoModel
                         {
                             Info = info1,
                             InfoType = HelperInfoType.Name
                         });
                         break;
                     case HelperType.WebSite:
-                        helperInformationListSettings.Add(new HelperInfoModel
+                        helperInformationList.Add(new HelperInfoModel
                         {
                             Info = info1,
                             InfoType = HelperInfoType.Name
                         });
                         break;
                     case HelperType.OneNote:
-                        helperInformationListSettings.Add(new HelperInfoModel
+                        helperInformationList.Add(new HelperInfoModel
                         {
                             Info = info1,
                             InfoType = HelperInfoType.Name
                         });
                         break;
                     case HelperType.Pdf:
-                        helperInformationListSettings.Add(new HelperInfoModel
+                        helperInformationList.Add(new HelperInfoModel
                         {
                             Info = info1,
                             InfoType = HelperInfoType.FileName
@@ -107,7 +107,7 @@ namespace TracingApp.Services
                         // non-empty.
                         if (!string.IsNullOrEmpty(info2))
                         {
-                            helperInformationListSettings.Add(new HelperInfoModel
+                            helperInformationList.Add(new HelperInfoModel
                             {
                                 Info = info2,
                                 InfoType = HelperInfoType.FilePath
@@ -115,7 +115,7 @@ namespace TracingApp.Services
                         }
                         break;
                 }
-                postModel.HelperInformation = helperInformationListSettings.ToArray();
+                postModel.HelperInformation = helperInformationList.ToArray();
 
                 // Duplicate suppression relies on PostModel.Equals; the history is checked before
                 // the settings lookup, so a report dropped here is never sent even if a later
